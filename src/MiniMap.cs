@@ -1,0 +1,3 @@
+public class MiniMap : UnityEngine.MonoBehaviour
+{
+}

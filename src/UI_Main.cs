@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class UI_Main : MonoBehaviour
+{
+    public static void SetPublicVariable()
+    {
+        StartupAnimation.skip = true;
+    }
+}
