@@ -1,10 +1,10 @@
-// Stand-in for the game's own types: only what the mod and the start use.
+// Stand-in for the game's own types that the mod uses.
 using System.Collections.Generic;
 using UnityEngine;
 
 public class Human : MonoBehaviour
 {
-    public static List<Human> all = new List<Human>();
+    public static List<Human> all = new();
     public bool isClient;
 
     void Awake()
@@ -18,7 +18,6 @@ public class Human : MonoBehaviour
     }
 }
 
-// The game's flag that skips its startup animation
 public class StartupAnimation
 {
     public static bool skip;
@@ -30,7 +29,7 @@ namespace Multiplayer
     {
         public static NetGame instance;
         public static bool isLocal, isServer, isClient;
-        public NetHost local = new NetHost();
+        public NetHost local = new();
 
         void Awake()
         {
@@ -40,7 +39,7 @@ namespace Multiplayer
 
     public class NetHost
     {
-        public List<NetPlayer> players = new List<NetPlayer>();
+        public List<NetPlayer> players = new();
     }
 
     public class NetPlayer

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: only what the mod and the start use.
+// Stand-in for the Unity engine: only what the mod uses.
 using System.Collections.Generic;
 using System.Reflection;
 
@@ -6,15 +6,7 @@ namespace UnityEngine
 {
     public class Object
     {
-        static List<Component> live = new List<Component>();
-        static List<Component> doomed = new List<Component>();
-
-        internal static void Add(Component c)
-        {
-            live.Add(c);
-            c.Call("Awake");
-            c.Call("Start");
-        }
+        protected static List<Component> live = new(), doomed = new();
 
         public static void Destroy(Object obj)
         {
@@ -27,13 +19,8 @@ namespace UnityEngine
             foreach (Component c in live.ToArray())
                 c.Call("Update");
             foreach (Component c in doomed)
-            {
-                if (live.Remove(c))
-                {
-                    c.gameObject.components.Remove(c);
+                if (live.Remove(c) && c.gameObject.components.Remove(c))
                     c.Call("OnDestroy");
-                }
-            }
             doomed.Clear();
         }
     }
@@ -54,29 +41,25 @@ namespace UnityEngine
 
     public class GameObject : Object
     {
-        public List<Component> components = new List<Component>();
+        public List<Component> components = new();
 
         public T AddComponent<T>() where T : Component, new()
         {
             T c = new T { gameObject = this };
             components.Add(c);
-            Add(c);
+            live.Add(c);
+            c.Call("Awake");
+            c.Call("Start");
             return c;
         }
     }
 
     public static class PlayerPrefs
     {
-        static Dictionary<string, int> saved = new Dictionary<string, int>();
+        static Dictionary<string, int> saved = new();
 
-        public static int GetInt(string key)
-        {
-            return saved.GetValueOrDefault(key);
-        }
+        public static int GetInt(string key) => saved.GetValueOrDefault(key);
 
-        public static void SetInt(string key, int value)
-        {
-            saved[key] = value;
-        }
+        public static void SetInt(string key, int value) => saved[key] = value;
     }
 }
