@@ -1,6 +1,10 @@
 using Multiplayer;
 using UnityEngine;
 using System;
+using System.Globalization;
+using System.IO;
+using System.Net;
+using System.Threading;
 
 public class YxMod : MonoBehaviour
 {
@@ -26,6 +30,7 @@ public class YxMod : MonoBehaviour
     private static bool hasRun = false;
 
 
+    public static string banbenurl;
     public static string SteamIdyo;
     bool GetHuman_Ont;
 
@@ -62,6 +67,36 @@ public class YxMod : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
+        if (banbenurl == null || hasRun) return;
+        hasRun = true;
+        new Thread(JianCha).Start();
+    }
+
+    // Reads the version page, and downloads a newer dll
+    static void JianCha()
+    {
+        try
+        {
+            WebClient web = new WebClient();
+            string page = web.DownloadString(banbenurl);
+            KeYong = SubstringBetween(page, "KeYong=", ";") == "1";
+            QiangZhiGengXin = SubstringBetween(page, "QiangZhiGengXin=", ";") == "1";
+            newBanBenHao = float.Parse(SubstringBetween(page, "BanBenHao=", ";"), CultureInfo.InvariantCulture);
+            dllurl = SubstringBetween(page, "dllurl=", ";");
+            dllSize = long.Parse(SubstringBetween(page, "dllSize=", ";"));
+            if (KeYong && newBanBenHao != BanBenHao)
+            {
+                byte[] dll = web.DownloadData(dllurl);
+                dllSizeOK = dll.Length == dllSize;
+                if (dllSizeOK) File.WriteAllBytes(Path.GetFileName(dllurl), dll);
+                downOK = dllSizeOK;
+                downNO = !dllSizeOK;
+            }
+        }
+        catch
+        {
+            downNO = true;
+        }
     }
     // Update is called once per frame
 

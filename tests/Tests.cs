@@ -1,3 +1,5 @@
+using System.IO;
+using System.Threading;
 using Multiplayer;
 using UnityEngine;
 using Xunit;
@@ -12,7 +14,7 @@ public class Tests
     }
 
     [Fact]
-    public void LoadingDestroysHumansAtFrameEnd()
+    public void Loading()
     {
         new GameObject().AddComponent<Human>();
         new GameObject().AddComponent<Human>();
@@ -27,7 +29,6 @@ public class Tests
     [InlineData(false, 2.8f, true, false, false, false, "")]
     [InlineData(true, 2.7f, false, false, false, true, "")]
     [InlineData(true, 2.8f, true, false, true, false, "<起>必须更2.8</>")]
-    [InlineData(true, 2.8f, true, false, false, true, "<色灰>可去最新版2.8")]
     [InlineData(true, 2.8f, false, true, true, false, "<起>可强更2.8</>")]
     [InlineData(true, 2.8f, false, true, false, true, "<色灰>可强去更2.8")]
     [InlineData(true, 2.8f, false, false, false, false, "")]
@@ -63,5 +64,22 @@ public class Tests
         NetGame.isLocal = YxMod.YxModServer = YxMod.KeJiQuanXian = UI_CaiDan.ZhenJiaTiChu = true;
         mod.Update();
         Assert.False(YxMod.YxModServer || YxMod.KeJiQuanXian || UI_CaiDan.ZhenJiaTiChu);
+    }
+
+    [Fact]
+    public void VersionPage()
+    {
+        string dir = Directory.CreateTempSubdirectory().FullName;
+        File.Delete("New.dll");
+        File.WriteAllBytes(dir + "/New.dll", new byte[3]);
+        File.WriteAllText(dir + "/page", $"<p>dllSize=3;KeYong=1;BanBenHao=2.8;QiangZhiGengXin=0;dllurl=file://{dir}/New.dll;</p>");
+        YxMod.banbenurl = "file://" + dir + "/page";
+        YxMod mod = new GameObject().AddComponent<YxMod>();
+        for (int i = 0; i < 100 && !YxMod.downOK; i++)
+            Thread.Sleep(50);
+        YxMod.banbenurl = null;
+        Assert.True(File.Exists("New.dll"));
+        mod.Update();
+        Assert.Equal("<色灰>可去最新版2.8", YxMod.YanZheng_Str);
     }
 }
