@@ -164,10 +164,10 @@ public class YxMod : MonoBehaviour
             {
                 One = true;
 
-                UI_Main instance = NetGame.instance.gameObject.AddComponent<UI_Main>();
+                NetGame.instance.gameObject.AddComponent<UI_Main>();
                 NetGame.instance.gameObject.AddComponent<KeyDisplayUI>();
-                MiniMap mapScript = NetGame.instance.gameObject.AddComponent<MiniMap>();
-                FPSCounter fpsScript = NetGame.instance.gameObject.AddComponent<FPSCounter>();
+                NetGame.instance.gameObject.AddComponent<MiniMap>();
+                NetGame.instance.gameObject.AddComponent<FPSCounter>();
             }
             if (UI_SheZhi.quchuqidonghuamian) UI_Main.SetPublicVariable();
             YXmodui.YouXi_UiSheZhi();
