@@ -55,10 +55,10 @@ public class YxMod : MonoBehaviour
     {
         NetGame.instance.gameObject.AddComponent<YXmodui>();
 
-        // Size is -1 for an empty list, so the loop never runs. Unity defers Destroy to the end of
+        // lastIndex is -1 for an empty list, so the loop never runs. Unity defers Destroy to the end of
         // the frame, so the indices stay valid during the loop.
-        int Size = Human.all.Count - 1;
-        for (int i = 0; i <= Size; i++)
+        int lastIndex = Human.all.Count - 1;
+        for (int i = 0; i <= lastIndex; i++)
         {
             Destroy(Human.all[i]);
         }
